@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
+    public enum RigidbodyConstraints { None, FreezeAll }
 
     public class Rigidbody : Component
     {

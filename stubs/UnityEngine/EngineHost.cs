@@ -45,7 +45,7 @@ namespace UnityEngine
         public static void LoadScene(int index)
         {
             foreach (var o in objects.ToArray()) o.destroyed = true;
-            objects.Clear(); timers.Clear(); touching.Clear();
+            objects.Clear(); timers.Clear(); touching.Clear(); Drawn.Clear();
             sceneIndex = index;
             Debug.Log($"Scene {index} \"{Scenes[index].name}\" loaded");
             building = true;

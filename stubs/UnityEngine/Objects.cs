@@ -47,7 +47,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (GetComponent(required.m_Type0) == null) AddComponent(required.m_Type0);
+                if (GetComponent(required.type) == null) AddComponent(required.type);
             var component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
             component.name = name;
@@ -67,7 +67,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
@@ -91,8 +90,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
-        public Type m_Type0;
-        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        public readonly Type type;
+        public RequireComponent(Type type) { this.type = type; }
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ namespace UnityEngine
         public static int height => 1080;
     }
 
-    public enum KeyCode { Escape = 27 }
+    public enum KeyCode { Escape }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 

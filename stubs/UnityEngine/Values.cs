@@ -22,8 +22,6 @@ namespace UnityEngine
             float d = from.magnitude * to.magnitude;
             return d < 1e-15f ? 0f : (float)(Math.Acos(Math.Clamp((from.x * to.x + from.y * to.y) / d, -1f, 1f)) * 180 / Math.PI);
         }
-
-        public override string ToString() => $"({x:0.0}, {y:0.0})";
     }
 
     public struct Vector3
