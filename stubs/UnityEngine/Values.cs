@@ -10,7 +10,7 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 up => new Vector2(0, 1);
-        public float magnitude => (float)Math.Sqrt(x * x + y * y);
+        internal float magnitude => (float)Math.Sqrt(x * x + y * y);
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
@@ -59,7 +59,7 @@ namespace UnityEngine
     public struct Matrix4x4
     {
         internal float rotation;
-        public static Matrix4x4 identity => new Matrix4x4();
+        internal static Matrix4x4 identity => new Matrix4x4();
     }
 
     public static class Mathf
