@@ -110,7 +110,6 @@ public class ADManager : MonoBehaviour {
             new StartAppWrapper.SplashConfig()
                 .setTheme(StartAppWrapper.SplashConfig.Theme.BLAZE)
             );
-            StartAppWrapper.showSplash();
         }
     }
 
@@ -215,7 +214,7 @@ public class ADManager : MonoBehaviour {
         {
             if (HZInterstitialAd.IsAvailable())
             {
-                HZIncentivizedAd.Show();
+                HZInterstitialAd.Show();
             }
            else if (UnityEngine.Advertisements.Advertisement.IsReady())
             {
@@ -245,7 +244,7 @@ public class ADManager : MonoBehaviour {
         {
             if (HZInterstitialAd.IsAvailable())
             {
-                HZIncentivizedAd.Show();
+                HZInterstitialAd.Show();
             }
             else if (UnityEngine.Advertisements.Advertisement.IsReady())
             {
@@ -279,7 +278,7 @@ public class ADManager : MonoBehaviour {
             }
             else if (HZInterstitialAd.IsAvailable())
             {
-                HZIncentivizedAd.Show();
+                HZInterstitialAd.Show();
             }
             else if (AppLovin.HasPreloadedInterstitial())
             {
@@ -311,7 +310,7 @@ public class ADManager : MonoBehaviour {
             }
             else if (HZInterstitialAd.IsAvailable())
             {
-                HZIncentivizedAd.Show();
+                HZInterstitialAd.Show();
             }
             else if (AppLovin.HasPreloadedInterstitial())
             {

@@ -14,10 +14,10 @@ public class CarUserControl : MonoBehaviour
 		private	float 			wheelAngle;                                     // winkel des Lenkrads
 		public  float 			maximumAngle = 500f;                            // maxwinkel des Lenkrads
 		/// <summary>
-		/// Sizes and positions are fractions of the screen read at construction. For example, a
+		/// Sizes and positions are fractions of the screen read in Awake. For example, a
 		/// 1920 px wide screen gives a 528 px wheel.
 		/// </summary>
-		private float 			wheelSize = Screen.width * 0.275f;              // grösse des Lenkradbereichs
+		private float 			wheelSize;                                      // grösse des Lenkradbereichs
 		public	float 			SteeringAngle;									// lenkradwinkel
 		public 	Vector2 		deltaPivot = Vector2.zero;                      // drehpunkt des Lenkrads
 		private bool			wheelBeingHeld;                                 // ist das Lenkrad im bereich?
@@ -30,32 +30,34 @@ public class CarUserControl : MonoBehaviour
 		private Texture2D		BrakeTexturePressed;                            // Texture des Brems Button
 		private Texture2D		ActiveBrakeTexture;                             // Texture des Brems Button
 		public 	bool 			BrakePressed;                                   // ist der Bremsbutton gedrückt
+		private int 			BrakeTouchId;                                   // finger auf dem Bremsbutton
 		/// <summary>
 		/// -1 means no finger is being tracked.
 		/// </summary>
 		private int 			touchId = -1;                                   // input reader
-		private	float 			BrakeX = Screen.width * 0.75f;                  // position des Bremsbutton
-		private float 			BrakeY = Screen.height * 0.82f;                 // position des Bremsbutton
-		private float 			BrakeWidth = Screen.width * 0.1f;               // grösse des Bremsbutton
-		private float 			BrakeHeight = Screen.height * 0.17f;            // grösse des Bremsbutton
+		private	float 			BrakeX;                                         // position des Bremsbutton
+		private float 			BrakeY;                                         // position des Bremsbutton
+		private float 			BrakeWidth;                                     // grösse des Bremsbutton
+		private float 			BrakeHeight;                                    // grösse des Bremsbutton
 		private	Rect 			BrakeRect;                                      // rect des Bremsbutton
 		private	Texture2D		AcceleratorTextureReleased;                     // Texture des Gas button
 		private	Texture2D		AcceleratorTexturePressed;                      // Texture des Gas button
 		private	Texture2D		ActiveAcceleratorTexture;                       // Texture des Gas button
 		public bool 			AcceleratorPressed;                             // ist der Gasbutton gedrückt
-		private	float 			AcceleratorX = Screen.width * 0.89f;            // position des Gas button
-		private float 			AcceleratorY = Screen.height * 0.65f;           // position des Gas button
-		private float 			AcceleratorWidth = Screen.width * 0.1f;         // grösse des Gas button
-		private float 			AcceleratorHeight = Screen.height * 0.34f;      // grösse des Gas button
+		private int 			AcceleratorTouchId;                             // finger auf dem Gas button
+		private	float 			AcceleratorX;                                   // position des Gas button
+		private float 			AcceleratorY;                                   // position des Gas button
+		private float 			AcceleratorWidth;                               // grösse des Gas button
+		private float 			AcceleratorHeight;                              // grösse des Gas button
 		private	Rect 			AcceleratorRect;                                // rect des Gas button
 		public	bool 			TransmissionDrive = true;                       // vor/rückwärtsgang?
 		private	Texture2D		TransmissionDriveTexture;                       // Texture des Gangwahlbutton
 		private Texture2D		TransmissionReverseTexture;                     // Texture des Gangwähl button
 		private	Texture2D		ActiveTransmissionTexture;                      // Texture des Gangwähl button
-		private float 			TransmissionX = Screen.width * 0.9f;            // position des Gangwähl button
-		private float 			TransmissionY = Screen.height * 0.36f;          // position des Gangwähl button
-		private float 			TransmissionWidth = Screen.width * 0.075f;      // grösse des Gangwähl button
-		private float 			TransmissionHeight = Screen.height * 0.267f;    // grösse des Gangwähl button
+		private float 			TransmissionX;                                  // position des Gangwähl button
+		private float 			TransmissionY;                                  // position des Gangwähl button
+		private float 			TransmissionWidth;                              // grösse des Gangwähl button
+		private float 			TransmissionHeight;                             // grösse des Gangwähl button
 		private Rect 			TransmissionRect;                               // rect des Gangwähl button
 		public 	static 	string 	current_level_name;                          // Aktuelles level
 		public 	static 	float 	v;                                              // beschleunigung
@@ -102,6 +104,19 @@ public class CarUserControl : MonoBehaviour
 		void Awake()
 		{
 			car = GetComponent<CarController>();  // holt die referenz
+			wheelSize = Screen.width * 0.275f;
+			BrakeX = Screen.width * 0.75f;
+			BrakeY = Screen.height * 0.82f;
+			BrakeWidth = Screen.width * 0.1f;
+			BrakeHeight = Screen.height * 0.17f;
+			AcceleratorX = Screen.width * 0.89f;
+			AcceleratorY = Screen.height * 0.65f;
+			AcceleratorWidth = Screen.width * 0.1f;
+			AcceleratorHeight = Screen.height * 0.34f;
+			TransmissionX = Screen.width * 0.9f;
+			TransmissionY = Screen.height * 0.36f;
+			TransmissionWidth = Screen.width * 0.075f;
+			TransmissionHeight = Screen.height * 0.267f;
 		}
 
 	     
@@ -163,12 +178,9 @@ public class CarUserControl : MonoBehaviour
 					// A step larger than the remaining angle snaps to 0 so the wheel does not
 					// swing past centre.
 					if (Mathf.Abs (deltaAngle) > Mathf.Abs (wheelAngle)) {
-						wheelAngle = 0.0f;
-						// Returning here skips the SteeringAngle copy and the button checks for
-						// this frame.
-						return;	// falls grösser als der winkel einfach auf 0 setzen
+						wheelAngle = 0.0f;	// falls grösser als der winkel einfach auf 0 setzen
 					}
-					if (wheelAngle > 0) {
+					else if (wheelAngle > 0) {
 						wheelAngle -= deltaAngle;
 					}
 					else {																							// zurückstellen
@@ -178,13 +190,12 @@ public class CarUserControl : MonoBehaviour
 			}
 			SteeringAngle = wheelAngle;																		// aktualisiert den aktuellen Winkel
 			for (int cTouchIndex = 0; cTouchIndex < Input.touchCount; cTouchIndex++) {
-				// The clip restarts on every frame a touch is inside, but the gear flips only
-				// once, when that touch ends there.
+				// The gear flips, and its clip plays, once, when a touch ends inside.
 				if (TransmissionRect.Contains (Input.GetTouch (cTouchIndex).position + new Vector2 (0, 0))) {  // falls touch auf Getriebe button
-					GetComponent<AudioSource>().clip = transmission_switich_sound;
-					GetComponent<AudioSource>().Play ();
 					print ("Clicked On Transmission");
 					if (Input.GetTouch (cTouchIndex).phase == TouchPhase.Ended) {
+						GetComponent<AudioSource>().clip = transmission_switich_sound;
+						GetComponent<AudioSource>().Play ();
 						TransmissionDrive = !TransmissionDrive;                                                         // aktualisiert die Gangwahl
 						if (TransmissionDrive) {
 							ActiveTransmissionTexture = TransmissionDriveTexture;                                       // und falls TransmissionDrive = vorwärtsgang anzeigen
@@ -196,11 +207,15 @@ public class CarUserControl : MonoBehaviour
 				// The rect is in GUI coordinates, and the touch y is shifted rather than flipped.
 				// For the gas button, the offset is 0.66 of the screen height and the rect spans
 				// 0.65 to 0.99 of it. That means touches in the bottom 33 % of the screen hit it.
-				if (AcceleratorRect.Contains (Input.GetTouch (cTouchIndex).position + new Vector2 (0, Screen.height - AcceleratorHeight))) { // falls touch auf Beschleunigerbutton
+				// The finger that pressed a button also releases it after sliding off.
+				if (AcceleratorRect.Contains (Input.GetTouch (cTouchIndex).position + new Vector2 (0, Screen.height - AcceleratorHeight))
+					|| (AcceleratorPressed && Input.GetTouch (cTouchIndex).fingerId == AcceleratorTouchId)) { // falls touch auf Beschleunigerbutton
 					print ("Clicked On Accelerator");
 
 					if (Input.GetTouch (cTouchIndex).phase == TouchPhase.Began) {
 						AcceleratorPressed = true;
+						AcceleratorTouchId = Input.GetTouch (cTouchIndex).fingerId;
+						ActiveAcceleratorTexture = AcceleratorTexturePressed;
 						if (TransmissionDrive) {
 							v = 1.0f;											// falls vorwärtsgang max beschleunigung
 						} else {
@@ -211,10 +226,12 @@ public class CarUserControl : MonoBehaviour
 						}
 					} else if (Input.GetTouch (cTouchIndex).phase == TouchPhase.Ended) {
 						AcceleratorPressed = false;
+						ActiveAcceleratorTexture = AcceleratorTextureReleased;
 						v = 0.0f;												// kein gas und keine beschleunigung
 					}
 				}
-				if (BrakeRect.Contains (Input.GetTouch (cTouchIndex).position + new Vector2 (0, Screen.height - BrakeHeight))) { // falls touch auf Bremsbutton
+				if (BrakeRect.Contains (Input.GetTouch (cTouchIndex).position + new Vector2 (0, Screen.height - BrakeHeight))
+					|| (BrakePressed && Input.GetTouch (cTouchIndex).fingerId == BrakeTouchId)) { // falls touch auf Bremsbutton
 					light1.intensity = 5; 
 					light2.intensity = 5; 
 					light1.range = 2; 
@@ -222,6 +239,8 @@ public class CarUserControl : MonoBehaviour
 					print ("Clicked On Brake");
 					if (Input.GetTouch (cTouchIndex).phase == TouchPhase.Began) {
 						BrakePressed = true;
+						BrakeTouchId = Input.GetTouch (cTouchIndex).fingerId;
+						ActiveBrakeTexture = BrakeTexturePressed;
 						breake = true;
 						v = -1f;											// starkes abbremsen
 					} else if (Input.GetTouch (cTouchIndex).phase == TouchPhase.Ended) {
@@ -230,11 +249,11 @@ public class CarUserControl : MonoBehaviour
 						light1.range = 2; 
 						light2.range = 2; 
 						BrakePressed = false;
+						ActiveBrakeTexture = BrakeTextureReleased;
 						v = 0.0f;												// kein abbremsen
 					}
-				} else {
-					// This runs per touch, so a later touch outside the brake in the same frame
-					// sets the lights back to 2.
+				} else if (!BrakePressed) {
+					// Another touch while the brake is held leaves the brake lights on.
 					light1.intensity = 2; 
 					light2.intensity = 2; 
 					light1.range = 2; 

@@ -104,7 +104,6 @@ public class Timer : MonoBehaviour {
         }
 
 
-        finaltime -= Time.deltaTime;
         if (PlayerPrefs.GetString("MusicOn") == "True")
         {
             AudioListener.pause = false;

@@ -15,8 +15,8 @@ public class childmakerb : MonoBehaviour
     public static bool semiconfm;
 
     public Transform jointpoint;
-    private float SW = Screen.width;
-    private float SH = Screen.width;
+    private float SW;
+    private float SH;
     public Transform TargetVehicle;
     float requiredDistacne;
     bool showJointBtn;
@@ -24,6 +24,8 @@ public class childmakerb : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        SW = Screen.width;
+        SH = Screen.width;
         // The trailer stays frozen and kinematic until it is hitched.
         GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
         showJointBtn = false;

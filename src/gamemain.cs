@@ -259,8 +259,6 @@ public class gamemain : MonoBehaviour
         audioSource.minDistance = 20;
         audioSource.Play();
 
-        this.GetComponent<AudioSource>().PlayOneShot(clip, volume);
-
         Destroy(audioObject, clip.length);
     }
 

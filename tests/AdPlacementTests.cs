@@ -45,8 +45,10 @@ public class AdPlacementTests
         Assert.Equal("StartApp: no ad loaded", Shown(() => { }, ADManager.Failed));
         Assert.StartsWith("Unity Ads:", Shown(UnityAdsAndHeyzap, ADManager.Paused));
         Assert.StartsWith("Unity Ads:", Shown(UnityAdsAndHeyzap, ADManager.Cleared_SoltaNo));
-        Assert.StartsWith("Heyzap:", Shown(UnityAdsAndHeyzap, ADManager.Failed));
-        Assert.StartsWith("Heyzap:", Shown(UnityAdsAndHeyzap, ADManager.Cleared_VelvoZo));
+        Assert.Equal("Heyzap: interstitial shown", Shown(UnityAdsAndHeyzap, ADManager.Failed));
+        Assert.Equal("Heyzap: interstitial shown", Shown(UnityAdsAndHeyzap, ADManager.Cleared_VelvoZo));
+        Assert.Equal("Heyzap: interstitial shown", Shown(HZInterstitialAd.Fetch, ADManager.Cleared_SoltaNo));
+        Assert.Equal("Heyzap: interstitial shown", Shown(HZInterstitialAd.Fetch, ADManager.Paused));
     }
 
     [Fact]

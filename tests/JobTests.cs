@@ -130,7 +130,7 @@ public class JobTests
         Assert.Equal(0, Time.timeScale);
 
         ToLevel(1);
-        Do("wait 51");
+        Do("wait 53");
         Assert.False(Shown("Failed"));
         Do("wait 1.5");
         Assert.True(Shown("Failed"));
@@ -168,11 +168,11 @@ public class JobTests
         {
             Assert.Equal(digit, Timer.ready.text);
             Assert.Equal(color, Timer.ready.color);
-            Do("wait 0.5");
+            Do("wait 1");
         }
         Assert.True(Shown("GO"));
         Assert.False(Shown("Ready"));
-        Do("wait 0.5");
+        Do("wait 1");
         Assert.False(Shown("GO"));
         Assert.Equal("49", clock.text);
         Do("wait 1");
@@ -199,6 +199,12 @@ public class JobTests
         Assert.InRange(truck.eulerAngles.y, 1, 90);
         Do("wait 0.5");
         Assert.Equal(0, control.GetAngle());
+        Do("touch 312 560 560 312 0.5", "wait 0.6");
+        while (System.Math.Abs(control.GetAngle()) > 750 * EngineHost.FrameTime) Do("wait 0.0167");
+        Assert.NotEqual(0, control.GetAngle());
+        Do(Gas + "0.1", "wait 0.0167");
+        Assert.Equal(0, control.GetAngle());
+        Assert.True(control.AcceleratorPressed);
 
         Do("wait 4", Gear, "wait 0.5");
         float z = truck.position.z;
@@ -211,6 +217,13 @@ public class JobTests
         Do("wait 1");
         Assert.Equal(2, control.light1.intensity);
         Assert.Equal(2, control.light2.intensity);
+
+        foreach (var slideOff in new[] { "touch 1800 150 1100 300 0.5", "touch 1500 100 1100 300 0.5" })
+        {
+            Do(slideOff, "wait 0.6");
+            Assert.False(control.AcceleratorPressed || control.BrakePressed);
+            Assert.Equal(0, CarUserControl.v);
+        }
     }
 
     [Fact]

@@ -27,7 +27,6 @@ namespace StartApp
             loaded = false;
         }
 
-        public static void showSplash() => Debug.Log("StartApp: splash shown");
         public static void showSplash(SplashConfig config) => Debug.Log("StartApp: splash shown with theme " + config.theme);
     }
 }

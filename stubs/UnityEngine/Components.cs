@@ -62,7 +62,6 @@ namespace UnityEngine
         public bool playOnAwake = true;
         public bool mute;
         public void Play() => Debug.Log($"AudioSource on {gameObject.name} plays {clip?.name}");
-        public void PlayOneShot(AudioClip clip, float volumeScale) => Debug.Log($"AudioSource on {gameObject.name} plays {clip?.name} once at {volumeScale}");
     }
 
     public static class AudioListener
