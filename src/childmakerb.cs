@@ -87,7 +87,7 @@ public class childmakerb : MonoBehaviour
                 // A distance is never negative, so -20 keeps the button hidden for good after
                 // hitching. semiconfm then keeps its true value.
                 requiredDistacne = -20;
-                StartCoroutine(MyMethod()); // call fall rigidbody
+                StartCoroutine(EnablePhysicsAfterHitch()); // call fall rigidbody
             }
             else
             {
@@ -98,7 +98,7 @@ public class childmakerb : MonoBehaviour
 
     }
 
-    private IEnumerator MyMethod()
+    private IEnumerator EnablePhysicsAfterHitch()
     {
         // Physics takes over 2 scaled seconds after the hitch.
         yield return new WaitForSeconds(2);
