@@ -126,10 +126,10 @@ public class CarUserControl : MonoBehaviour
 		    // Copied every frame into a static so other scripts can read the current level name.
 		    current_level_name = Application.loadedLevelName;                               // holt den später betretenden level name
 			if (wheelBeingHeld) {
-				Vector2 deltaPosition = Vector2.zero;
+				Vector2 touchPosition = Vector2.zero;
 				foreach (var touch in Input.touches) {
 					if (touch.fingerId == touchId) {
-						deltaPosition = touch.position;
+						touchPosition = touch.position;
 						if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 							wheelBeingHeld = false;
 						}
@@ -137,11 +137,11 @@ public class CarUserControl : MonoBehaviour
 				}
 				// Vector2.Angle is unsigned (0 to 180), so the side of the centre the finger is on
 				// decides the sign below.
-				float angle = Vector2.Angle(Vector2.up, deltaPosition - wheelCenter);           // frägt den Winkel Lenkrad ein
+				float angle = Vector2.Angle(Vector2.up, touchPosition - wheelCenter);           // frägt den Winkel Lenkrad ein
 				// Within 20 px of the centre the angle jumps wildly, so small offsets there do not
 				// turn the wheel.
-				if (Vector2.Distance(deltaPosition, wheelCenter) > 20.0f) {       
-					if (deltaPosition.x > wheelCenter.x) {
+				if (Vector2.Distance(touchPosition, wheelCenter) > 20.0f) {       
+					if (touchPosition.x > wheelCenter.x) {
 						// Only the change since last frame is added, so the wheel can turn past a
 						// full circle, up to maximumAngle (500 degrees).
 						wheelAngle -= angle - wheelTempAngle;													    // aktualisiert den Winkel des Lenkrads
